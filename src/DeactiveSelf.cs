@@ -1,0 +1,24 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public partial class DeactiveSelf : MonoBehaviour {
+    private Animation anim;
+
+    public void InactiveThis()
+    {
+        // The Animation is looked up on each call, so the panel may gain or lose one at runtime.
+        anim = GetComponent<Animation>();
+
+        if (anim != null)
+        {               
+            StartCoroutine(PlayDisableAnim());
+        }
+        else
+        {
+            gameObject.SetActive(false);
+        }
+
+        // The click sound plays in both branches.
+        AudioManager.instance.Play2DSFX(SFX2DEnum.Button, 1, .7f);
+    }
+}
