@@ -15,11 +15,11 @@ public class DeactivateAfterSeconds : MonoBehaviour {
 
     #region Other methods
     /// <summary>
-    /// Lifetimes are 1.5 s for Character, 4 s for Bullet and 15 s for Missile. Any other value
+    /// Lifetimes are 1.5 s for Text, 4 s for Bullet and 15 s for Missile. Any other value
     /// turns the object off at once.
     /// </summary>
     IEnumerator Deactivate() {
-        if(objectEnum == DeactivateAfterSecondsEnum.Character) {
+        if(objectEnum == DeactivateAfterSecondsEnum.Text) {
             yield return new WaitForSeconds(1.5f);
         }
         if (objectEnum == DeactivateAfterSecondsEnum.Bullet) {

@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -20,5 +21,18 @@ public partial class DeactiveSelf : MonoBehaviour {
 
         // The click sound plays in both branches.
         AudioManager.instance.Play2DSFX(SFX2DEnum.Button, 1, .7f);
+    }
+
+    /// <summary>
+    /// Plays the default clip backwards, waits for it, then restores the clip and turns the
+    /// object off, as UIManager does for its panels.
+    /// </summary>
+    private IEnumerator PlayDisableAnim()
+    {
+        AnimationState state = anim[anim.clip.name].ReverseClip();
+        anim.Play(anim.clip.name);
+        yield return new WaitForSeconds(state.length);
+        state.RestoreClip();
+        gameObject.SetActive(false);
     }
 }

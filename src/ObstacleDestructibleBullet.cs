@@ -16,7 +16,7 @@ public class ObstacleDestructibleBullet : MonoBehaviour{
     /// keep their old value.
     /// </summary>
     void OnEnable() {
-        if (obstacleType == ObstacleDestructibleEnum.WoodenBarrel) {
+        if (obstacleType == ObstacleDestructibleEnum.ObjectDestructibleBullet) {
             healthPoint = 15;
         }
         if (obstacleType == ObstacleDestructibleEnum.RobotThief) {
@@ -71,7 +71,7 @@ public class ObstacleDestructibleBullet : MonoBehaviour{
 
     void Die() {
         ParticleManager.instance.SummonParticle(transform.position, ParticleEnum.Explosion);
-        if(obstacleType == ObstacleDestructibleEnum.WoodenBarrel) {
+        if(obstacleType == ObstacleDestructibleEnum.ObjectDestructibleBullet) {
             //Dont do anything here
         }
         if(obstacleType == ObstacleDestructibleEnum.RobotThief) {

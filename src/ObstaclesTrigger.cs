@@ -35,7 +35,7 @@ public class ObstaclesTrigger : MonoBehaviour{
 
 
     void CheckTriggerEnum() {
-        if (obstacleTriggerEnum == ObstacleTriggerEnum.CarMonsterBLock) {
+        if (obstacleTriggerEnum == ObstacleTriggerEnum.CarAndMonsterObstacle) {
             SummonCarMonster();
         }
         if (obstacleTriggerEnum == ObstacleTriggerEnum.FullBlockAllLane) {
