@@ -30,9 +30,6 @@ namespace UnityEngine
         public List<AnimationClip> clips = new List<AnimationClip>();
         readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 
-        /// <summary>The clip last played.</summary>
-        public string playing { get; private set; }
-
         public void AddClip(AnimationClip newClip, string newName)
         {
             clips.Add(newClip);
@@ -50,12 +47,7 @@ namespace UnityEngine
         }
 
         public bool Play() { return clip != null && Play(clip.name); }
-        public bool Play(string name)
-        {
-            if (this[name] == null) return false;
-            playing = name;
-            return true;
-        }
+        public bool Play(string name) { return this[name] != null; }
     }
 
     public class ParticleSystem : Component

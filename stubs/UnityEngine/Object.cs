@@ -64,7 +64,6 @@ namespace UnityEngine
         public int layer;
         bool _activeSelf = true;
 
-        public GameObject() : this("GameObject") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -106,7 +105,6 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() { foreach (var c in components) if (c is T t) return t; return default(T); }
-        public Component GetComponent(Type type) { return components.FirstOrDefault(type.IsInstanceOfType); }
         public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
         public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>().FirstOrDefault(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
@@ -210,14 +208,10 @@ namespace UnityEngine
             get { return _parent == null ? localRotation : _parent.rotation * localRotation; }
             set { localRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value; }
         }
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-        public Vector3 forward { get { return rotation * Vector3.forward; } }
 
         public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
         public void Translate(Vector3 translation) { position += rotation * translation; }
         public void LookAt(Vector3 worldPosition) { rotation = Quaternion.LookRotation(worldPosition - position); }
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
         public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
     }
 }

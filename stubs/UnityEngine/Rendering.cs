@@ -50,7 +50,7 @@ namespace UnityEngine
     public class TextMesh : Component
     {
         public string text = "";
-        public Color color = Color.white;
+        public Color color = new Color(1, 1, 1);
     }
 
     public static class StaticBatchingUtility

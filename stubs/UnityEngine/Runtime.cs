@@ -28,13 +28,12 @@ namespace UnityEngine
         }
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Moved, Ended }
 
     public struct Touch
     {
         public Vector2 position;
         public TouchPhase phase;
-        public int fingerId;
     }
 
     public enum KeyCode { None, Space, Escape, UpArrow, DownArrow, LeftArrow, RightArrow, A, D, S, W, F12 }
