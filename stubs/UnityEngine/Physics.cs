@@ -1,6 +1,6 @@
 // Plain stand-in for the Unity engine's physics: no physics engine, only trigger overlaps of
 // world-aligned boxes, a CharacterController that stands on the ground plane y = 0, OverlapSphere
-// and Raycast.
+// and a Raycast against that ground.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -115,25 +115,11 @@ namespace UnityEngine
             }).ToArray();
         }
 
-        /// <summary>Hits the ground plane y = 0 or a solid collider's box within maxDistance.</summary>
+        /// <summary>Hits the ground plane y = 0 within maxDistance; nothing else is solid here.</summary>
         public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance)
         {
             Vector3 d = direction.normalized;
-            if (d.y < 0 && origin.y >= 0 && origin.y / -d.y <= maxDistance) return true;
-            foreach (var c in Live().Where(c => !c.isTrigger && !(c is CharacterController)))
-            {
-                c.WorldBounds(out var min, out var max);
-                float near = 0, far = maxDistance;
-                float[] o = { origin.x, origin.y, origin.z }, v = { d.x, d.y, d.z }, lo = { min.x, min.y, min.z }, hi = { max.x, max.y, max.z };
-                for (int k = 0; k < 3 && near <= far; k++)
-                {
-                    if (Math.Abs(v[k]) < 1e-6f) { if (o[k] < lo[k] || o[k] > hi[k]) far = -1; continue; }
-                    float t1 = (lo[k] - o[k]) / v[k], t2 = (hi[k] - o[k]) / v[k];
-                    near = Math.Max(near, Math.Min(t1, t2)); far = Math.Min(far, Math.Max(t1, t2));
-                }
-                if (near <= far) return true;
-            }
-            return false;
+            return d.y < 0 && origin.y >= 0 && origin.y / -d.y <= maxDistance;
         }
     }
 }
