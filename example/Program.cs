@@ -1,6 +1,7 @@
 // The start: plays the host's part that Unity would play. It registers the scene built in code as
 // scene 0, runs frames of simulated time, feeds typed input and prints the screen as text.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Text;
@@ -101,7 +102,7 @@ public static class Host
         return !PlayerLoop.quitRequested;
     }
 
-    /// <summary>Each visible panel with its labels, then the runner, the camera and the sound.</summary>
+    /// <summary>Each visible panel with its labels, then the runner, what lies ahead, floating texts, the camera and the sound.</summary>
     public static string ScreenText()
     {
         var text = new StringBuilder();
@@ -116,10 +117,42 @@ public static class Host
         string state = StaticVariables.flying ? "flying" : StaticVariables.ascending ? "ascending" : animator.GetBool("Jumping") ? "jumping" : animator.GetBool("Sliding") ? "sliding" : "on foot";
         text.AppendLine("Runner: lane " + StaticVariables.currentColumn + ", at " + runner.transform.position + ", speed " + StaticVariables.characterSpeed
             + ", " + (StaticVariables.alive ? "alive" : "dead") + ", " + state + (Time.timeScale == 0 ? ", paused" : ""));
+        text.AppendLine(Ahead(runner.transform));
+        var texts = UnityEngine.Object.FindObjectsOfType<TextMesh>().Select(t => t.text).ToList();
+        if (texts.Count > 0) text.AppendLine("Texts: " + string.Join(", ", texts));
         var sources = UnityEngine.Object.FindObjectOfType<AudioManager>().GetComponents<AudioSource>().Where(s => s.isPlaying && s.loop).Select(s => s.clip.name).ToList();
         text.AppendLine("Camera: " + Camera.main?.name + " | music: " + string.Join(", ", sources.Where(n => Enum.IsDefined(typeof(BGMEnum), n)).DefaultIfEmpty("-"))
             + " | loops: " + string.Join(", ", sources.Where(n => Enum.IsDefined(typeof(LoopSFX2DEnum), n)).DefaultIfEmpty("-")));
         return text.ToString();
+    }
+
+    static readonly string[] Lanes = { "Left", "Middle", "Right" };
+    static readonly string[] AheadTags = { "ObstaclesIndestructible", "ObstaclesDestructibleBullet", "ObstaclesDestructibleMissile", "Coin", "PowerUp" };
+
+    /// <summary>Obstacles, coins and power-ups up to 60 units ahead along the runner's facing, by the
+    /// track lane each stands in, nearest first.</summary>
+    static string Ahead(Transform runner)
+    {
+        var toRunner = Quaternion.Inverse(runner.rotation);
+        Vector3 Offset(Transform t) { return toRunner * (t.position - runner.position); }
+        // Lanes are counted from the middle of the track: the nearest platform laid the way the runner faces.
+        var track = GameObject.FindGameObjectsWithTag("Platform").Where(p => (toRunner * (p.transform.rotation * Vector3.forward)).z > 0.9f)
+            .OrderBy(p => Vector3.Distance(p.transform.position, runner.position)).FirstOrDefault();
+        float middle = track == null ? 0 : Offset(track.transform).x;
+        var lanes = Lanes.Select(l => new List<(float at, string what)>()).ToArray();
+        foreach (var go in AheadTags.SelectMany(GameObject.FindGameObjectsWithTag))
+        {
+            var offset = Offset(go.transform);
+            if (offset.z < 0 || offset.z > 60) continue;
+            var twoLane = go.GetComponent<ObstacleTwoLane>();
+            float side = (twoLane == null ? offset.x : Offset(twoLane.obstacle.transform).x) - middle, half = StaticVariables.columnDistance / 2;
+            // Off this stretch of track: beyond a turn, or left behind one where the Destroyer swung past.
+            if (Mathf.Abs(side) > 2 * StaticVariables.columnDistance) continue;
+            var what = (offset.z, go.name.Replace("(Clone)", "") + " " + Mathf.RoundToInt(offset.z) + (go.transform.position.y > 5 ? " (air)" : ""));
+            foreach (var s in twoLane == null ? new[] { side } : new[] { side - half, side + half })
+                lanes[(int)Mathf.Clamp(Mathf.RoundToInt(s / StaticVariables.columnDistance), -1, 1) + 1].Add(what);
+        }
+        return "Ahead: " + string.Join(" | ", Lanes.Select((l, i) => l + ": " + string.Join(", ", lanes[i].OrderBy(t => t.at).Take(4).Select(t => t.what).DefaultIfEmpty("-"))));
     }
 
     public static void Main(string[] args)

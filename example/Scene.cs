@@ -33,10 +33,10 @@ public static class Scene
         return go;
     }
 
-    static BoxCollider Box(GameObject go, Vector3 center, Vector3 size, bool trigger = true)
+    static BoxCollider Box(GameObject go, Vector3 center, Vector3 size)
     {
         var box = go.AddComponent<BoxCollider>();
-        box.center = center; box.size = size; box.isTrigger = trigger;
+        box.center = center; box.size = size; box.isTrigger = true;
         return box;
     }
 
@@ -47,10 +47,10 @@ public static class Scene
         return c;
     }
 
+    // Active and stopped, as a prefab asset is: ParticleManager pools by Stop, not SetActive.
     static ParticleSystem Particle(string name, GameObject parent = null, float duration = 1)
     {
-        var go = parent == null ? Prefab(name) : Obj(name, parent);
-        return Add<ParticleSystem>(go, p => p.duration = duration);
+        return Add<ParticleSystem>(Obj(name, parent), p => p.duration = duration);
     }
 
     static AudioClip[] Clips<E>(float length) where E : Enum
@@ -350,8 +350,8 @@ public static class Scene
     static GameObject Platform(string name, LightMapEnum lightMap, float length, Vector3 exit, float exitYaw, bool prefab = true)
     {
         var p = prefab ? Prefab(name, "Platform") : Obj(name, null, 0, 0, 0, "Platform");
-        // Only the far end is solid, so the Destroyer takes the platform once all of it is passed.
-        Box(p, new Vector3(exit.x, 1, exit.z) - Quaternion.Euler(0, exitYaw, 0) * new Vector3(0, 0, 0.5f), exitYaw == 0 ? new Vector3(10, 2, 1) : new Vector3(1, 2, 10), false);
+        // A trigger across the far end only, so the Destroyer takes the platform once all of it is passed.
+        Box(p, new Vector3(exit.x, 1, exit.z) - Quaternion.Euler(0, exitYaw, 0) * new Vector3(0, 0, 0.5f), exitYaw == 0 ? new Vector3(10, 2, 1) : new Vector3(1, 2, 10));
         Add<LightmapAssigner>(p, l => l.lightMapEnum = lightMap);
         Add<StaticBatchCombine>(p);
         Add<Renderer>(Obj("Ground", p, 0, 0, length / 2));

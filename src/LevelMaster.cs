@@ -56,6 +56,7 @@ public class LevelMaster : MonoBehaviour {
 		CameraManager.instance.TransitionCamera(CameraEnum.Start, CameraEnum.Main);	
 		ScoreCalculator.instance.StartUpdateScore();
 		StaticVariables.gameOver = false;
+		AudioManager.instance.PlayBGM(BGMEnum.Game, true, 3);
 	}
 	public void RestartLevel(){
 		UserPreference.restartLevel = true;

@@ -20,6 +20,7 @@ public class JobTests : GameTest
         Assert.DoesNotContain("StartScreen", screen);
         Assert.Contains("ScorePanel", screen);
         Assert.Contains("Camera: PlayerCamera", screen);
+        Assert.Contains("music: Game", screen);
         float score = StaticVariables.score, z = RunnerAt.z;
         Host.Wait(0.5f);
         Assert.True(StaticVariables.score > score && RunnerAt.z > z + 10);

@@ -73,6 +73,18 @@ public class RuleTests : GameTest
     }
 
     [Fact]
+    public void ACarReachingARunnerAlreadyDeadDoesNotEndTheRunAgain()
+    {
+        SafeTrack();
+        StartRun();
+        Place(Obstacle("Wall"), 5);
+        WaitUntil(() => !StaticVariables.alive, 2);
+        Place(CarManager.instance.carsType[0], 0);
+        Host.Wait(1);
+        Assert.Single(StaticVariables.scoreList);
+    }
+
+    [Fact]
     public void ARowNeverHoldsMoreThanTwoFullHeightObstacles()
     {
         WalledTrack();

@@ -19,7 +19,6 @@ namespace UnityEngine
 
     public class AnimationState
     {
-        public string name;
         public float length, speed = 1, time;
     }
 
@@ -42,7 +41,7 @@ namespace UnityEngine
             {
                 if (states.TryGetValue(name, out var s)) return s;
                 var c = clips.Find(k => k.name == name) ?? (clip != null && clip.name == name ? clip : null);
-                return c == null ? null : states[name] = new AnimationState { name = name, length = c.length };
+                return c == null ? null : states[name] = new AnimationState { length = c.length };
             }
         }
 

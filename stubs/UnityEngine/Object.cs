@@ -23,20 +23,15 @@ namespace UnityEngine
             return ReferenceEquals(a, b);
         }
         public static bool operator !=(Object a, Object b) { return !(a == b); }
-        public static implicit operator bool(Object o) { return !Dead(o); }
         public override bool Equals(object other) { return ReferenceEquals(this, other); }
         public override int GetHashCode() { return base.GetHashCode(); }
 
         public static T Instantiate<T>(T original) where T : Object
         {
             if (original is GameObject go) return (T)(Object)PlayerLoop.Clone(go);
-            if (original is Component c)
-            {
-                var map = new Dictionary<Object, Object>();
-                PlayerLoop.Clone(c.gameObject, map);
-                return (T)map[c];
-            }
-            return original;
+            var map = new Dictionary<Object, Object>();
+            PlayerLoop.Clone(((Component)(Object)original).gameObject, map);
+            return (T)map[original];
         }
 
         public static void Destroy(Object obj)
@@ -51,6 +46,10 @@ namespace UnityEngine
             foreach (var c in PlayerLoop.components)
                 if (c is T t && !c.destroyed && c.gameObject.activeInHierarchy) return t;
             return null;
+        }
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            return PlayerLoop.components.Where(c => !c.destroyed && c.gameObject.activeInHierarchy).OfType<T>().ToArray();
         }
     }
 
@@ -104,17 +103,17 @@ namespace UnityEngine
         public T GetComponent<T>() { foreach (var c in components) if (c is T t) return t; return default(T); }
         public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
         public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>().FirstOrDefault(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+        public T[] GetComponentsInChildren<T>()
         {
             var found = new List<T>();
-            Collect(this, includeInactive, found);
+            Collect(this, found);
             return found.ToArray();
         }
-        static void Collect<T>(GameObject go, bool includeInactive, List<T> found)
+        static void Collect<T>(GameObject go, List<T> found)
         {
-            if (!includeInactive && !go.activeInHierarchy) return;
+            if (!go.activeInHierarchy) return;
             found.AddRange(go.components.OfType<T>());
-            foreach (Transform child in go.transform) Collect(child.gameObject, includeInactive, found);
+            foreach (Transform child in go.transform) Collect(child.gameObject, found);
         }
 
         public bool CompareTag(string t) { return tag == t; }
@@ -124,6 +123,10 @@ namespace UnityEngine
             return PlayerLoop.objects.FirstOrDefault(g => !g.destroyed && g.tag == t && g.activeInHierarchy);
         }
         public static GameObject FindGameObjectWithTag(string t) { return FindWithTag(t); }
+        public static GameObject[] FindGameObjectsWithTag(string t)
+        {
+            return PlayerLoop.objects.Where(g => !g.destroyed && g.tag == t && g.activeInHierarchy).ToArray();
+        }
     }
 
     public class Component : Object
@@ -131,11 +134,10 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         internal int order;
         public Transform transform { get { return gameObject.transform; } }
-        public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
+        public override string name { get { return gameObject.name; } }
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
         public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
-        public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
+        public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
         public bool CompareTag(string t) { return gameObject.CompareTag(t); }
     }
 

@@ -10,7 +10,6 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool isTrigger;
-        public bool enabled = true;
 
         /// <summary>Local center and half size of the box the collider takes.</summary>
         internal virtual void LocalBox(out Vector3 center, out Vector3 half) { center = Vector3.zero; half = Vector3.zero; }
@@ -25,7 +24,7 @@ namespace UnityEngine
             min = wc - h; max = wc + h;
         }
 
-        internal bool live { get { return enabled && !destroyed && gameObject.activeInHierarchy; } }
+        internal bool live { get { return !destroyed && gameObject.activeInHierarchy; } }
     }
 
     public class BoxCollider : Collider
