@@ -28,9 +28,8 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object
         {
-            if (original is GameObject go) return (T)(Object)PlayerLoop.Clone(go);
             var map = new Dictionary<Object, Object>();
-            PlayerLoop.Clone(((Component)(Object)original).gameObject, map);
+            PlayerLoop.Clone(original as GameObject ?? ((Component)(Object)original).gameObject, map);
             return (T)map[original];
         }
 
