@@ -28,7 +28,6 @@ public class CharacterShooting : MonoBehaviour {
 
     public void DisableShoot() {
         canShoot = false;
-        inShooting = false;
     }
 
     /// <summary>
@@ -51,8 +50,9 @@ public class CharacterShooting : MonoBehaviour {
         }
 
         // The loop ends once canShoot is false, and this then clears inShooting so a later
-        // EnableShoot can start a new coroutine.
-        DisableShoot();
+        // EnableShoot can start a new coroutine. A quick DisableShoot and EnableShoot keeps this
+        // one running.
+        inShooting = false;
     }
     #endregion
 }

@@ -43,7 +43,7 @@ public class Coin : MonoBehaviour {
     /// </summary>
     IEnumerator Rotating() {
         while (isActiveAndEnabled) {
-            transform.localRotation = GlobalCoinAnimation.coinQuaternion;
+            transform.rotation = GlobalCoinAnimation.coinQuaternion;
             yield return new WaitForSeconds(0.03f);
         }
     }

@@ -8,6 +8,7 @@ public class ObstacleDestructibleBullet : MonoBehaviour{
     #region Private variables
     int healthPoint;
     bool canSpawnCoin = true;
+    bool condition = true;
     #endregion
 
     #region MonoBehaviour
@@ -25,7 +26,6 @@ public class ObstacleDestructibleBullet : MonoBehaviour{
     }
 
     void OnTriggerEnter(Collider col) {
-        bool condition = true;
         if (col.CompareTag("Bullet")) {
             col.gameObject.SetActive(false);
             healthPoint--;

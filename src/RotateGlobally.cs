@@ -13,7 +13,7 @@ public class RotateGlobally : MonoBehaviour {
 	
 	IEnumerator Rotating(){
 		while (isActiveAndEnabled){
-			transform.localRotation = GlobalCoinAnimation.coinQuaternion;
+			transform.rotation = GlobalCoinAnimation.coinQuaternion;
 			yield return new WaitForSeconds(0.03f);
 		}
 	}

@@ -211,6 +211,7 @@ public static class StaticVariables
         movingObstaclesInitialSpeed = characterWalkingSpeed * movingObstaclesRatioSpeedToPlayer;
         inShooting = false;
         missileSpeed = characterWalkingSpeed * missileMultiplier;
+        flyingSpeed = characterWalkingSpeed * flyingSpeedMult;
         flying = false;
         ascending = false;
         bending = false;

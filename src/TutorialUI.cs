@@ -15,8 +15,8 @@ public class TutorialUI : MonoBehaviour {
     }
 
     /// <summary>
-    /// Hides every tutorial page each time the panel is re-enabled, so only the page chosen in
-    /// ShowTutorial is visible.
+    /// Hides every tutorial page each time the panel is re-enabled, and before each tutorial, as the
+    /// panel stays enabled, so only the page chosen in ShowTutorial is visible.
     /// </summary>
     void OnEnable()
     {
@@ -28,6 +28,7 @@ public class TutorialUI : MonoBehaviour {
 
     public void ShowTutorial(TutorialEnum tutEnum)
     {
+        OnEnable();
         switch (tutEnum)
         {
             case TutorialEnum.BasicControl:

@@ -188,6 +188,9 @@ public class JobTests : GameTest
         Assert.False(crate.activeSelf);
         Assert.Equal(40f, StaticVariables.extraPoints);
         Assert.Contains("Missiles: 1", ScreenText);
+        // The reward text shows for 1.5 s.
+        Assert.Contains("Texts: +40", ScreenText);
+        WaitUntil(() => !ScreenText.Contains("Texts:"), 1.5f);
 
         crate = Place(Obstacle("Crate"), 40, -1);
         Host.Click("Missile");
@@ -205,6 +208,12 @@ public class JobTests : GameTest
         StartRun();
         WaitUntil(() => StaticVariables.inShooting, 8);
         Assert.Contains("loops: LaserGun", ScreenText);
+        // Stopped and started again between two bullets, it keeps firing one stream.
+        var shooter = Runner.GetComponent<CharacterInteraction>();
+        shooter.PauseShooting();
+        shooter.StartShooting();
+        Host.Wait(0.3f);
+        Assert.InRange(GameObject.FindGameObjectsWithTag("Bullet").Length, 3, 5);
         // A slow runner, so the bullets reach both before it does.
         StaticVariables.characterSpeed = 3;
         var barrel = Place(Obstacle("Barrel"), 30);
@@ -276,6 +285,7 @@ public class JobTests : GameTest
         WalledTrack();
         StartRun();
         WaitUntil(() => !StaticVariables.alive, 6);
+        StaticMethods.UpgradeSpeed(); // as in a longer run
         var oldRunner = Runner;
         Host.Wait(1);
         Host.Click("Restart");
@@ -287,6 +297,7 @@ public class JobTests : GameTest
         Assert.Contains("Camera: PlayerCamera", screen);
         Assert.Contains("music: Game", screen);
         Assert.True(StaticVariables.alive && StaticVariables.score > 0 && RunnerAt.z > 10);
+        Assert.Equal(45f, StaticVariables.flyingSpeed);
     }
 
     [Fact]
@@ -310,6 +321,10 @@ public class JobTests : GameTest
         Host.Wait(4);
         Assert.Equal(1, Time.timeScale);
         Assert.DoesNotContain("TutorialPanel", ScreenText);
+        // The next tutorial shows its own page alone.
+        WaitUntil(() => Time.timeScale == 0, 3);
+        Host.Wait(1);
+        Assert.Matches("TutorialPanel \\| (Missile|Cars): [^|]* \\| \\[OK\\]", ScreenText);
 
         StaticVariables.controlTut = false;
         Host.Start();

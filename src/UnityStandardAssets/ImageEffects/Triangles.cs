@@ -55,6 +55,7 @@ namespace UnityStandardAssets.ImageEffects
 			// Example: 400x300 gives 120000 tris, 120000/21666 = 5.54, so 6 meshes, and the last
 			// holds 120000 - 5*21666 = 11670.
 			int meshCount = Mathf.CeilToInt (1.0f * totalTris / (1.0f * maxTris));
+			Cleanup ();
 			meshes = new Mesh [meshCount];
 
 			// tris that need to be build
