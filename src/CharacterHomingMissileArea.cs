@@ -22,7 +22,7 @@ public class CharacterHomingMissileArea : MonoBehaviour {
 			return;
 		}
 		obstacles.Clear ();
-		Collider[] cols = Physics.OverlapSphere (transform.position, 100f);
+		Collider[] cols = Physics.OverlapSphere (transform.position, StaticVariables.homingMissileRadius);
 		foreach (Collider c in cols) {
 			ObstacleDestructibleMissile ob = c.GetComponent<ObstacleDestructibleMissile> ();
 			if (ob != null) {

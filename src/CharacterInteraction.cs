@@ -137,7 +137,7 @@ public class CharacterInteraction : MonoBehaviour {
 		invisibleByPowerup = true;
 		characterModel.GetComponent<Renderer> ().material = invisibleMaterial;
 		// Layer 8 applies while invisible; BlinkInvisibility restores layer 0.
-		gameObject.layer = 8;
+		gameObject.layer = StaticVariables.invisibleLayer;
 		yield return new WaitForSeconds (StaticVariables.invisibilityTime);
 		StartCoroutine ("BlinkInvisibility");
 	}
@@ -148,18 +148,18 @@ public class CharacterInteraction : MonoBehaviour {
 		bool changeMat = true;
 		// The materials alternate every 0.1 s for about 2.5 s, and the model always ends on the
 		// normal material.
-		while (time < 2.5f) {
-			time += 0.1f;
+		while (time < StaticVariables.expiredWarningTime) {
+			time += StaticVariables.blinkIntervalTime;
 			if (changeMat) {
 				characterModel.GetComponent<Renderer> ().material = normalMaterial;
 			} else {
 				characterModel.GetComponent<Renderer> ().material = invisibleMaterial;
 			}
 			changeMat = !changeMat;
-			yield return new WaitForSeconds (0.1f);
+			yield return new WaitForSeconds (StaticVariables.blinkIntervalTime);
 		}
 		characterModel.GetComponent<Renderer> ().material = normalMaterial;
-		gameObject.layer = 0;
+		gameObject.layer = StaticVariables.defaultLayer;
 		immortal = false;
 		invisibleByPowerup = false;
 		AudioManager.instance.PlayLoop2DSFX (LoopSFX2DEnum.Aura, false);
@@ -176,19 +176,19 @@ public class CharacterInteraction : MonoBehaviour {
 		boosterParticle.SetActive (true);
 		charMovementScript.StartNewAscending ();
 		immortal = true;
-		yield return new WaitForSeconds (10f);
+		yield return new WaitForSeconds (StaticVariables.boosterTime);
 		// When the invisibility powerup is active, its own blink ends immortality, so starting
 		// another here would overlap it.
 		if (!invisibleByPowerup) {
 			StartCoroutine ("BlinkInvisibility");
 		}
-		yield return new WaitForSeconds (0.75f);
+		yield return new WaitForSeconds (StaticVariables.flyingWarningTime);
 		StaticVariables.flying = false;
 		StaticVariables.characterSpeed = StaticVariables.characterWalkingSpeed;
 		AudioManager.instance.PlayLoop2DSFX (LoopSFX2DEnum.Booster, false);
 		SetAnimator (AnimationStateEnum.Hovering, false);
 		boosterParticle.SetActive (false);
-		yield return new WaitForSeconds (1f);
+		yield return new WaitForSeconds (StaticVariables.descendingTime);
 	}
 
 	public void ShootHomingMissile () {

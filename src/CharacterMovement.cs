@@ -143,11 +143,11 @@ public class CharacterMovement : MonoBehaviour {
                     // A lane change covers exactly 3 units at 15 units/s, so it takes about 0.2 s.
                     // The last step is trimmed so the total never passes 3. Example: traveled 2.9
                     // plus a step of 0.3 gives 3.2, so the step becomes 0.2.
-                    if (horiDistanceTraveled <= 3f) {
-                        float moveDist = 15f * Time.deltaTime;
+                    if (horiDistanceTraveled <= StaticVariables.columnDistance) {
+                        float moveDist = StaticVariables.changeColumnSpeedPerSecond * Time.deltaTime;
                         horiDistanceTraveled += moveDist;
-                        if(horiDistanceTraveled > 3f)
-                            moveDist -= (horiDistanceTraveled - 3f);
+                        if(horiDistanceTraveled > StaticVariables.columnDistance)
+                            moveDist -= (horiDistanceTraveled - StaticVariables.columnDistance);
                         if (movingLeft) {
                             nextPosition.x -= moveDist;
                         }
@@ -183,7 +183,7 @@ public class CharacterMovement : MonoBehaviour {
                 if (charCont.isGrounded) {
                     if (swipeUp) {
                         if(!sliding) {
-                            jumpPosition.y = 10f;
+                            jumpPosition.y = StaticVariables.jumpSpeed;
                             charAnimator.SetBool("Jumping", true);
                             swipeUp = false;
                         }
@@ -205,7 +205,7 @@ public class CharacterMovement : MonoBehaviour {
                     StaticVariables.ascending = false;
                     StaticVariables.flying = true;
                     nextPosition.y = 0f;
-                    transform.position = new Vector3(transform.position.x, 13f, transform.position.z);
+                    transform.position = new Vector3(transform.position.x, StaticVariables.yFlyingPosition, transform.position.z);
                     StaticVariables.characterSpeed = StaticVariables.flyingSpeed;
                 }
             }
@@ -222,9 +222,9 @@ public class CharacterMovement : MonoBehaviour {
             if(charCont.isGrounded) {
                 if (swipeDown) {
                     if (!sliding) {
-                        slidingDuration = 0.75f;
-                        charCont.height -= 1;
-                        charCont.center -= new Vector3(0, 0.5f, 0);
+                        slidingDuration = StaticVariables.slidingTime;
+                        charCont.height -= StaticVariables.deltaHeight;
+                        charCont.center -= new Vector3(0, StaticVariables.deltaCenterY, 0);
                         sliding = true;
                         charAnimator.SetBool("Sliding", true);
                         swipeDown = false;
@@ -235,8 +235,8 @@ public class CharacterMovement : MonoBehaviour {
                 slidingDuration -= Time.deltaTime;
                 if (slidingDuration <= 0) {
                     sliding = false;
-                    charCont.height += 1;
-                    charCont.center += new Vector3(0, 0.5f, 0);
+                    charCont.height += StaticVariables.deltaHeight;
+                    charCont.center += new Vector3(0, StaticVariables.deltaCenterY, 0);
                     charAnimator.SetBool("Sliding", false);
                 }
             }
@@ -289,16 +289,16 @@ public class CharacterMovement : MonoBehaviour {
 
     //Use this for linear movement, assign ascendSpeedRate and heightRate before running character's controller will ascend to flying mode
     public void StartNewAscending() {
-        // Dividing by 1 sets the climb to about one second. Vertical speed is reset so any jump or
-        // fall in progress does not add to the climb.
-        ascendSpeedRate = (StaticVariables.flyingSpeed - StaticVariables.characterWalkingSpeed) / 1f;
-        heightRate = (13f - transform.position.y) / 1f;
+        // Dividing by ascedingTime (1 s) sets the length of the climb. Vertical speed is reset so any
+        // jump or fall in progress does not add to the climb.
+        ascendSpeedRate = (StaticVariables.flyingSpeed - StaticVariables.characterWalkingSpeed) / StaticVariables.ascedingTime;
+        heightRate = (StaticVariables.yFlyingPosition - transform.position.y) / StaticVariables.ascedingTime;
         jumpPosition.y = 0;
         StaticVariables.ascending = true;
     }
 
     bool DetectGround() {
-        return Physics.Raycast(transform.position, Vector3.down, 1.8f);
+        return Physics.Raycast(transform.position, Vector3.down, StaticVariables.landingRayCastHeight);
     }
 
     /// <summary>

@@ -39,14 +39,14 @@ public class CharacterShooting : MonoBehaviour {
             GameObject newBullet = BulletManager.instance.GetBullet();
             newBullet.transform.rotation = bulletSpawnPoint.transform.rotation;
             int nearest90nDegree = StaticMethods.Nearest90nDegree(newBullet.transform.rotation);
-            float randomRecoilPosition = Random.Range(-0.3f, 0.3f);
+            float randomRecoilPosition = Random.Range(-StaticVariables.bulletRecoilPosition, StaticVariables.bulletRecoilPosition);
             if (nearest90nDegree % 2 == 0) {
                 newBullet.transform.position = bulletSpawnPoint.transform.position + Vector3.right * randomRecoilPosition;
             } else {
                 newBullet.transform.position = bulletSpawnPoint.transform.position + Vector3.forward * randomRecoilPosition;
             }
             newBullet.SetActive(true);
-            yield return new WaitForSeconds(0.1f);
+            yield return new WaitForSeconds(StaticVariables.delayBetweenBullet);
         }
 
         // The loop ends once canShoot is false, and this then clears inShooting so a later

@@ -24,7 +24,7 @@ public class LevelMaster : MonoBehaviour {
 			else if (Application.platform == RuntimePlatform.WindowsWebPlayer || Application.platform == RuntimePlatform.OSXWebPlayer)
 				Screen.SetResolution(width, height, false);
 		}
-		StaticVariables.minSwipeDistance = Screen.width * 0.1f;
+		StaticVariables.minSwipeDistance = Screen.width * StaticVariables.minSwipeToWidth;
 		Screen.orientation = ScreenOrientation.Portrait;
 		Time.timeScale = 1;
 		// Play starts stopped; StartLevel or the restart branch below clears gameOver.
