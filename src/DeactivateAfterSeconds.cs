@@ -20,13 +20,13 @@ public class DeactivateAfterSeconds : MonoBehaviour {
     /// </summary>
     IEnumerator Deactivate() {
         if(objectEnum == DeactivateAfterSecondsEnum.Text) {
-            yield return new WaitForSeconds(1.5f);
+            yield return new WaitForSeconds(StaticVariables.textMeshLifetime);
         }
         if (objectEnum == DeactivateAfterSecondsEnum.Bullet) {
-            yield return new WaitForSeconds(4f);
+            yield return new WaitForSeconds(StaticVariables.bulletLifetime);
         }
         if(objectEnum == DeactivateAfterSecondsEnum.Missile) {
-            yield return new WaitForSeconds(15f);
+            yield return new WaitForSeconds(StaticVariables.missileMaxLifetime);
         }
         gameObject.SetActive(false);
     }

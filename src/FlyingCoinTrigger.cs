@@ -12,7 +12,7 @@ public class FlyingCoinTrigger : MonoBehaviour {
     /// Each of the three lanes rolls on its own, so zero to three coin groups can appear.
     /// </summary>
     public void SpawnRandomCoin() {
-        for (int i=0; i < 3; i++) {
+        for (int i=0; i < StaticVariables.totalColumn; i++) {
             if (StaticMethods.GetChance(StaticVariables.chanceSpawnFlyingCoin)) {
                 GameObject randomCoinObject = CoinHolderManager.instance.GetRandomCoinHolder();
                 PlaceObject(randomCoinObject, i);
@@ -26,7 +26,7 @@ public class FlyingCoinTrigger : MonoBehaviour {
         GetPositionByIndex(iterationIndex);
         // Shifts the group along the track by a whole number from -12 to 12. Even multiples of 90
         // degrees shift along Z; odd ones shift along X.
-        int getRandomOffset = Random.Range(-12, 13);
+        int getRandomOffset = Random.Range(-StaticVariables.maxLocalZDeviation, StaticVariables.maxLocalZDeviation + 1);
         placedObject.transform.rotation = transform.rotation;
         int nearest90nDegree = StaticMethods.Nearest90nDegree(transform.rotation);
         if (nearest90nDegree % 2 == 0) {

@@ -38,7 +38,7 @@ public class MovingObstacle : MonoBehaviour{
     /// object is re-enabled.
     /// </summary>
     public void IncreaseSpeed() {
-        obstacleSpeed *= 1.5f;
+        obstacleSpeed *= StaticVariables.movingObstaclesSpeedMultiplier;
     }
 
     void OnDisable() {

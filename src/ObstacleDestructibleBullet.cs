@@ -18,10 +18,10 @@ public class ObstacleDestructibleBullet : MonoBehaviour{
     /// </summary>
     void OnEnable() {
         if (obstacleType == ObstacleDestructibleEnum.ObjectDestructibleBullet) {
-            healthPoint = 15;
+            healthPoint = StaticVariables.objectDestructibleBulletHP;
         }
         if (obstacleType == ObstacleDestructibleEnum.RobotThief) {
-            healthPoint = 10;
+            healthPoint = StaticVariables.robotThiefHealth;
         }
     }
 
@@ -75,7 +75,7 @@ public class ObstacleDestructibleBullet : MonoBehaviour{
             //Dont do anything here
         }
         if(obstacleType == ObstacleDestructibleEnum.RobotThief) {
-            float plusScoreAmount = 40f * StaticVariables.multiplier;
+            float plusScoreAmount = StaticVariables.rewardScore * StaticVariables.multiplier;
             TextMeshManager.instance.SummonText(transform.position, "+" + plusScoreAmount.ToString(), StaticVariables.plusTextColor);
             ScoreCalculator.instance.AddExtraPoint(plusScoreAmount);
         }

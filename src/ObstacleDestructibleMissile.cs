@@ -48,7 +48,7 @@ public class ObstacleDestructibleMissile : MonoBehaviour{
     #region Other Methods
     void GetRewardPoint() {
         // The reward scales with the current multiplier. Example: a multiplier of 2 gives +80.
-        float plusScoreAmount = 40f * StaticVariables.multiplier;
+        float plusScoreAmount = StaticVariables.rewardScore * StaticVariables.multiplier;
         TextMeshManager.instance.SummonText(transform.position, "+" + plusScoreAmount.ToString(), StaticVariables.plusTextColor);
         ScoreCalculator.instance.AddExtraPoint(plusScoreAmount);
     }

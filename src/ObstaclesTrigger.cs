@@ -70,7 +70,7 @@ public class ObstaclesTrigger : MonoBehaviour{
         // At most two lanes get full-height obstacles, so one lane stays open for jumping or
         // sliding. The others get a half blocker when mustSpawn is set; otherwise they roll for an
         // obstacle, then for coins, and may be left empty.
-        for (int i = 0; i < 3; i++) {
+        for (int i = 0; i < StaticVariables.totalColumn; i++) {
             if (StaticMethods.GetChance(StaticVariables.chanceSummonFullHeightObstacle) && numberOfFullHeightSpawned < 2) {
                 GameObject fullHeightObstacle = ObstacleManager.instance.GetRandomFullBlocker();
                 PlaceObject(fullHeightObstacle, i);
@@ -101,7 +101,7 @@ public class ObstaclesTrigger : MonoBehaviour{
         //Max one row can contain two obstacles
         int numberOfHalfHeightSpawned = 0;
         // At most two lanes get an obstacle. The rest may get a coin group or be left empty.
-        for (int i = 0; i < 3; i++) {
+        for (int i = 0; i < StaticVariables.totalColumn; i++) {
             if (StaticMethods.GetChance(StaticVariables.chanceObstacleInColumn) && numberOfHalfHeightSpawned < 2) {
                 GameObject randomObstacle = ObstacleManager.instance.GetRandomObstacle();
                 PlaceObject(randomObstacle, i);
@@ -119,7 +119,7 @@ public class ObstaclesTrigger : MonoBehaviour{
         int numberOfCarsSpawned = 0;
         // At most two lanes get cars. Every other lane always gets a monster, so all three lanes
         // are filled.
-        for (int i = 0; i < 3; i++) {
+        for (int i = 0; i < StaticVariables.totalColumn; i++) {
             if (StaticMethods.GetChance(StaticVariables.chanceSummonCar) && numberOfCarsSpawned < 2) {
                 GameObject randomCar = CarManager.instance.GetRandomCar();
                 PlaceObject(randomCar, i);
@@ -138,7 +138,7 @@ public class ObstaclesTrigger : MonoBehaviour{
         GetPositionByIndex(iterationIndex);
         // The random offset is a whole number from -12 to 12, so rows do not line up exactly. The
         // axis is chosen by the same even-or-odd 90 degree rule used when firing bullets.
-        int getRandomOffset = Random.Range(-12, 13);
+        int getRandomOffset = Random.Range(-StaticVariables.maxLocalZDeviation, StaticVariables.maxLocalZDeviation + 1);
         placedObject.transform.rotation = transform.rotation;
         int nearest90nDegree = StaticMethods.Nearest90nDegree(transform.rotation);
         if (nearest90nDegree % 2 == 0) {

@@ -23,7 +23,7 @@ public class PowerUpTrigger : MonoBehaviour {
 	void SpawnPowerUp(){
 		// Places at most one power-up per trigger. Lanes roll left to right, so left is favoured
 		// and none may spawn.
-		for (int j = 0;j<3;j++){
+		for (int j = 0;j<StaticVariables.totalColumn;j++){
 			if (StaticMethods.GetChance(StaticVariables.chanceSpawnPowerUp)){
 				GameObject powerUp = PowerUpManager.instance.GetRandomPowerUp();
 				PlaceObject(powerUp,j);

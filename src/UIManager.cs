@@ -203,7 +203,7 @@ public class UIManager : MonoBehaviour {
         EnablePanel(scorePanel, inventoryPanel, countDownPanel);
         countDownLabel.alpha = 1;
 
-        for (int i = 3; i > 0; i--)
+        for (int i = StaticVariables.continueTime; i > 0; i--)
         {
             countDownLabel.text = i.ToString();
             countDownLabel.transform.localScale = Vector3.one;
