@@ -29,8 +29,8 @@ public class Bullet : MonoBehaviour {
 	IEnumerator Moving () {
 		while (true) {
 			// Steps of bulletSpeed*0.03 every 0.03 s give about bulletSpeed units per second.
-			transform.Translate (Vector3.forward * StaticVariables.bulletSpeed * 0.03f);
-			yield return new WaitForSeconds(0.03f);
+			transform.Translate (Vector3.forward * StaticVariables.bulletSpeed * StaticVariables.updateEveryNSeconds);
+			yield return new WaitForSeconds(StaticVariables.updateEveryNSeconds);
 		}
 	}
 

@@ -46,10 +46,10 @@ public class CameraManager : MonoBehaviour {
 			// With rate 2 and 0.03s steps, time grows by 0.06 per step, so it takes 17 steps
 			// (about 0.5s) to reach 1. The last step overshoots to 1.02, and the snap below
 			// corrects that.
-			time += rate*0.03f;
+			time += rate*StaticVariables.updateEveryNSeconds;
 			from.transform.position = Vector3.Lerp (initialPosition, to.transform.position, time);
 			from.transform.rotation = Quaternion.Lerp (initialRotation, to.transform.rotation, time);
-			yield return new WaitForSeconds (0.03f);
+			yield return new WaitForSeconds (StaticVariables.updateEveryNSeconds);
 		}
 		from.transform.position = to.transform.position;
 		from.transform.rotation = to.transform.rotation;

@@ -44,7 +44,7 @@ public class Coin : MonoBehaviour {
     IEnumerator Rotating() {
         while (isActiveAndEnabled) {
             transform.rotation = GlobalCoinAnimation.coinQuaternion;
-            yield return new WaitForSeconds(0.03f);
+            yield return new WaitForSeconds(StaticVariables.updateEveryNSeconds);
         }
     }
 
@@ -74,9 +74,9 @@ public class Coin : MonoBehaviour {
         float time = 0;
         float rate = 3.3333333f;
         while (time < 1) {
-            time += 0.03f * rate;
+            time += StaticVariables.updateEveryNSeconds * rate;
             transform.position = Vector3.Lerp(initialPosition, character.transform.position, time);
-            yield return new WaitForSeconds(0.03f);
+            yield return new WaitForSeconds(StaticVariables.updateEveryNSeconds);
         }
         _moving = false;
     }

@@ -15,9 +15,9 @@ public class GlobalCoinAnimation : MonoBehaviour {
 	IEnumerator UpdateQuaternion(){
 		while (true){
 			// Adds 3 degrees per 0.03 s step, about 100 degrees per second around local Z.
-			Quaternion addition = Quaternion.Euler(0, 0, rotSpeed * 0.03f);
+			Quaternion addition = Quaternion.Euler(0, 0, rotSpeed * StaticVariables.updateEveryNSeconds);
 			coinQuaternion *= addition;
-			yield return new WaitForSeconds(0.03f);
+			yield return new WaitForSeconds(StaticVariables.updateEveryNSeconds);
 		}
 	}
 }

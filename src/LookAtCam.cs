@@ -16,7 +16,7 @@ public class LookAtCam : MonoBehaviour {
             // Looks at the point mirrored away from the camera, so the front faces away from it,
             // as billboards need.
             transform.LookAt(2 * transform.position - Camera.main.transform.position);
-            yield return new WaitForSeconds(0.03f);
+            yield return new WaitForSeconds(StaticVariables.updateEveryNSeconds);
         }
     }
 

@@ -35,11 +35,11 @@ public class Missile : MonoBehaviour {
             if (isTargetMoving) {
                 targetPosition = targetGameObject.transform.position;
             }
-            time += rate * 0.03f;
+            time += rate * StaticVariables.updateEveryNSeconds;
             // This is a quadratic Bezier curve, built from lerps of lerps, sampled about every
             // 0.03 s.
             transform.position = Vector3.Lerp(Vector3.Lerp(initialPosition, middlePosition, time), Vector3.Lerp(middlePosition, targetPosition, time), time);
-            yield return new WaitForSeconds(0.03f);
+            yield return new WaitForSeconds(StaticVariables.updateEveryNSeconds);
         }
     }
     #endregion

@@ -29,7 +29,7 @@ public class MovingObstacle : MonoBehaviour{
             // Moves a fixed-step amount about every 0.03 s, so the real speed depends on the ratio
             // between the two.
             transform.Translate(-Vector3.forward * obstacleSpeed * Time.fixedDeltaTime);
-            yield return new WaitForSeconds(0.03f);
+            yield return new WaitForSeconds(StaticVariables.updateEveryNSeconds);
         }
     }
 

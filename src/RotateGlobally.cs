@@ -14,7 +14,7 @@ public class RotateGlobally : MonoBehaviour {
 	IEnumerator Rotating(){
 		while (isActiveAndEnabled){
 			transform.rotation = GlobalCoinAnimation.coinQuaternion;
-			yield return new WaitForSeconds(0.03f);
+			yield return new WaitForSeconds(StaticVariables.updateEveryNSeconds);
 		}
 	}
 }
