@@ -24,7 +24,7 @@ public class BulletManager : MonoBehaviour
 	{
 		for (int i=0;i<totalPooled;i++)
 		{
-			GameObject clone = (GameObject)Instantiate(bulletPrefab);
+			GameObject clone = Instantiate(bulletPrefab);
 			clone.SetActive(false);
 			allBullets.Add(clone);
 		}
@@ -44,7 +44,7 @@ public class BulletManager : MonoBehaviour
 			}
 		}
 
-		GameObject clone = (GameObject)Instantiate(bulletPrefab);
+		GameObject clone = Instantiate(bulletPrefab);
 		clone.SetActive(false);
 		allBullets.Add(clone);
 		return clone;

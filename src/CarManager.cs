@@ -30,7 +30,7 @@ public class CarManager : MonoBehaviour
 			
 			for (int j=0;j<totalPooled;j++)
 			{
-				GameObject clone = (GameObject)Instantiate(carsType[i]);
+				GameObject clone = Instantiate(carsType[i]);
 				clone.SetActive(false);
 				thisCarList.Add(clone);
 			}
@@ -61,7 +61,7 @@ public class CarManager : MonoBehaviour
 			}
 		}
 		
-		GameObject clone = (GameObject)Instantiate(carsType[index]);
+		GameObject clone = Instantiate(carsType[index]);
 		allCars[index].Add(clone);
 		return clone;
 	}

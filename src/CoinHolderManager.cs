@@ -30,7 +30,7 @@ public class CoinHolderManager : MonoBehaviour
 
 			for (int j=0;j<totalPooled;j++)
 			{
-				GameObject clone = (GameObject)Instantiate(coinHolderTypes[i]);
+				GameObject clone = Instantiate(coinHolderTypes[i]);
 				clone.SetActive(false);
 				thisCoinHolderList.Add(clone);
 			}
@@ -52,7 +52,7 @@ public class CoinHolderManager : MonoBehaviour
 			}
 		}
 
-		GameObject clone = (GameObject)Instantiate(coinHolderTypes[index]);
+		GameObject clone = Instantiate(coinHolderTypes[index]);
 		clone.SetActive(false);
 		allCoinHolders[index].Add(clone);
 		return clone;

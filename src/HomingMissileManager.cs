@@ -31,7 +31,7 @@ public class HomingMissileManager : MonoBehaviour
 	{
 		for (int i=0;i<totalPooled;i++)
 		{
-			GameObject clone = (GameObject)Instantiate(missilePrefab);
+			GameObject clone = Instantiate(missilePrefab);
 			clone.SetActive(false);
 			allMissiles.Add(clone);
 		}
@@ -74,7 +74,7 @@ public class HomingMissileManager : MonoBehaviour
 			}
 		}
 
-		GameObject clone = (GameObject)Instantiate(missilePrefab);
+		GameObject clone = Instantiate(missilePrefab);
 		clone.SetActive(false);
 		allMissiles.Add(clone);
 		return clone;

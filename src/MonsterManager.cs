@@ -36,7 +36,7 @@ public class MonsterManager : MonoBehaviour
 
 			for (int j=0;j<totalPooled;j++)
 			{
-				GameObject clone = (GameObject)Instantiate(monsterTypes[i]);
+				GameObject clone = Instantiate(monsterTypes[i]);
 				clone.SetActive(false);
 				thisMonsterList.Add(clone);
 			}
@@ -58,7 +58,7 @@ public class MonsterManager : MonoBehaviour
 			}
 		}
 
-		GameObject clone = (GameObject)Instantiate(monsterTypes[index]);
+		GameObject clone = Instantiate(monsterTypes[index]);
 		clone.SetActive(false);
 		allMonsters[index].Add(clone);
 		return clone;

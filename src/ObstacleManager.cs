@@ -77,7 +77,7 @@ public class ObstacleManager : MonoBehaviour
 
 			for (int j=0;j<totalPooled;j++)
 			{
-				GameObject clone = (GameObject)Instantiate(prefabs[i]);
+				GameObject clone = Instantiate(prefabs[i]);
 				clone.SetActive(false);
 				thisObstacleList.Add(clone);
 			}
@@ -99,7 +99,7 @@ public class ObstacleManager : MonoBehaviour
 			}
 		}
 
-		GameObject clone = (GameObject)Instantiate(prefabs[index]);
+		GameObject clone = Instantiate(prefabs[index]);
 		clone.SetActive(false);
 		pool[index].Add(clone);
 		return clone;

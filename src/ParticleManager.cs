@@ -28,7 +28,7 @@ public class ParticleManager : MonoBehaviour {
 
 			for (int j=0;j<pooledAmount;j++)
 			{
-				ParticleSystem newPS = (ParticleSystem)Instantiate(particleTypes[i]);
+				ParticleSystem newPS = Instantiate(particleTypes[i]);
 				newPS.Stop ();
 				thisPSList.Add(newPS);
 			}
@@ -66,7 +66,7 @@ public class ParticleManager : MonoBehaviour {
 		}
 		
 		// Stops the clone so that its IsAlive reflects the Play call from the caller.
-		ParticleSystem newPS = (ParticleSystem)Instantiate (particleTypes [whatList]);
+		ParticleSystem newPS = Instantiate (particleTypes [whatList]);
 		newPS.Stop ();
 		collectionOfLists [whatList].Add (newPS);
 		return newPS;

@@ -29,7 +29,7 @@ public class PowerUpManager : MonoBehaviour {
 			
 			for (int j=0;j<totalPooled;j++)
 			{
-				GameObject clone = (GameObject)Instantiate(powerUpTypes[i]);
+				GameObject clone = Instantiate(powerUpTypes[i]);
 				clone.SetActive(false);
 				thisPowerUpList.Add(clone);
 			}
@@ -58,7 +58,7 @@ public class PowerUpManager : MonoBehaviour {
 			}
 		}
 		
-		GameObject clone = (GameObject)Instantiate(powerUpTypes[index]);
+		GameObject clone = Instantiate(powerUpTypes[index]);
 		allPowerUps[index].Add(clone);
 		return clone;
 	}

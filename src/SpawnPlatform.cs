@@ -114,7 +114,7 @@ public class SpawnPlatform : MonoBehaviour
 
 			for (int j=0;j<totalPooled;j++)
 			{
-				GameObject clone = (GameObject)Instantiate(prefabs[i]);
+				GameObject clone = Instantiate(prefabs[i]);
 				clone.SetActive(false);
 				thisPlatformList.Add(clone);
 			}
@@ -136,7 +136,7 @@ public class SpawnPlatform : MonoBehaviour
 			}
 		}
 
-		GameObject clone = (GameObject)Instantiate(prefabs[index]);
+		GameObject clone = Instantiate(prefabs[index]);
 		clone.SetActive(false);
 		pool[index].Add(clone);
 		return clone;

@@ -25,7 +25,7 @@ public class TextMeshManager : MonoBehaviour
 	{
 		for (int i=0;i<totalPooled;i++)
 		{
-			GameObject clone = (GameObject)Instantiate(textPrefab);
+			GameObject clone = Instantiate(textPrefab);
 			clone.SetActive(false);
 			allTexts.Add(clone);
 		}
@@ -57,7 +57,7 @@ public class TextMeshManager : MonoBehaviour
 			}
 		}
 
-		GameObject clone = (GameObject)Instantiate(textPrefab);
+		GameObject clone = Instantiate(textPrefab);
 		clone.SetActive(false);
 		allTexts.Add(clone);
 		return clone;
