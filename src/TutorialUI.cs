@@ -53,8 +53,7 @@ public class TutorialUI : MonoBehaviour {
     public void CloseUI()
     {
         // The game resumes only after the fade-out finishes and the countdown runs.
-        UIManager.VoidVoidDelegate del = UIManager.instance.ShowCountdown;
-        UIManager.instance.FadePanelIndependent(tutPanel, FadeEnum.Out, del);
+        UIManager.instance.FadePanelIndependent(tutPanel, FadeEnum.Out, UIManager.instance.ShowCountdown);
         AudioManager.instance.Play2DSFX(SFX2DEnum.Button, 1, .7f);
     }
 }

@@ -285,15 +285,13 @@ public class UIManager : MonoBehaviour {
 
     public void ResumeButtonPressed()
     {
-        VoidVoidDelegate del = ShowCountdown;
-        FadePanelIndependent(pauseScreenPanel, FadeEnum.Out, del);
+        FadePanelIndependent(pauseScreenPanel, FadeEnum.Out, ShowCountdown);
         AudioManager.instance.Play2DSFX(SFX2DEnum.Button, 1, .7f);
     }
 
     public void RestartButtonPressed()
     {
-        VoidVoidDelegate del = LevelMaster.instance.RestartLevel;
-        StartCoroutine(EnablePanelCo("DeathScreenAnim", new UIPanel[] { deathScreenPanel }, del));
+        StartCoroutine(EnablePanelCo("DeathScreenAnim", new UIPanel[] { deathScreenPanel }, LevelMaster.instance.RestartLevel));
         // Shows the overlay on top of EnablePanelCo. The reverse animation runs before the restart
         // delegate.
         overlayAllPanel.gameObject.SetActive(true);
