@@ -26,13 +26,13 @@ public class FlyingCoinTrigger : MonoBehaviour {
         GetPositionByIndex(iterationIndex);
         // Shifts the group along the track by a whole number from -12 to 12. Even multiples of 90
         // degrees shift along Z; odd ones shift along X.
-        int getRandomOffset = Random.Range(-StaticVariables.maxLocalZDeviation, StaticVariables.maxLocalZDeviation + 1);
+        int randomOffset = Random.Range(-StaticVariables.maxLocalZDeviation, StaticVariables.maxLocalZDeviation + 1);
         placedObject.transform.rotation = transform.rotation;
         int nearest90nDegree = StaticMethods.Nearest90nDegree(transform.rotation);
         if (nearest90nDegree % 2 == 0) {
-            placedObject.transform.position = targetPosition + new Vector3(0, 0, getRandomOffset);
+            placedObject.transform.position = targetPosition + new Vector3(0, 0, randomOffset);
         } else {
-            placedObject.transform.position = targetPosition + new Vector3(getRandomOffset, 0, 0);
+            placedObject.transform.position = targetPosition + new Vector3(randomOffset, 0, 0);
         }
         placedObject.SetActive(true);
     }

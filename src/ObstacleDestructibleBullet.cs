@@ -8,7 +8,7 @@ public class ObstacleDestructibleBullet : MonoBehaviour{
     #region Private variables
     int healthPoint;
     bool canSpawnCoin = true;
-    bool condition = true;
+    bool showSpark = true;
     #endregion
 
     #region MonoBehaviour
@@ -42,10 +42,10 @@ public class ObstacleDestructibleBullet : MonoBehaviour{
             }
 
             CheckHealth();
-            if (condition) {
+            if (showSpark) {
                 ParticleManager.instance.SummonParticle(transform.position, ParticleEnum.Spark);
             }
-            condition = !condition;
+            showSpark = !showSpark;
         }
 
         // A live runner touching a RobotThief destroys it right away and gets the reward.

@@ -138,13 +138,13 @@ public class ObstaclesTrigger : MonoBehaviour{
         GetPositionByIndex(iterationIndex);
         // The random offset is a whole number from -12 to 12, so rows do not line up exactly. The
         // axis is chosen by the same even-or-odd 90 degree rule used when firing bullets.
-        int getRandomOffset = Random.Range(-StaticVariables.maxLocalZDeviation, StaticVariables.maxLocalZDeviation + 1);
+        int randomOffset = Random.Range(-StaticVariables.maxLocalZDeviation, StaticVariables.maxLocalZDeviation + 1);
         placedObject.transform.rotation = transform.rotation;
         int nearest90nDegree = StaticMethods.Nearest90nDegree(transform.rotation);
         if (nearest90nDegree % 2 == 0) {
-            placedObject.transform.position = targetPosition + new Vector3(0, 0, getRandomOffset);
+            placedObject.transform.position = targetPosition + new Vector3(0, 0, randomOffset);
         }else {
-            placedObject.transform.position = targetPosition + new Vector3(getRandomOffset, 0, 0);
+            placedObject.transform.position = targetPosition + new Vector3(randomOffset, 0, 0);
         }
         placedObject.SetActive(true);
     }
