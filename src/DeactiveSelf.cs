@@ -2,7 +2,7 @@ using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 
-public partial class DeactiveSelf : MonoBehaviour {
+public class DeactiveSelf : MonoBehaviour {
     private Animation anim;
 
     public void InactiveThis()
