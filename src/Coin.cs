@@ -72,7 +72,7 @@ public class Coin : MonoBehaviour {
         Vector3 initialPosition = transform.position;
 
         float time = 0;
-        float rate = 3.3333333f;
+        float rate = 1 / StaticVariables.coinTimeToPlayer;
         while (time < 1) {
             time += StaticVariables.updateEveryNSeconds * rate;
             transform.position = Vector3.Lerp(initialPosition, character.transform.position, time);
